@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PanelsData : ScriptableObject
+{
+    public List<GameObject> panels;
+}
