@@ -1,5 +1,5 @@
 // Stand-in for Unity's SceneManager: scenes are built in code by what the player registers under
-// their names; a load happens at the end of the frame (see Engine).
+// their names; a load happens at the start of the next frame (see Engine).
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +8,14 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+
+        /// <summary>
+        /// The objects at the top of the hierarchy, those kept by DontDestroyOnLoad among them.
+        /// </summary>
+        public GameObject[] GetRootGameObjects()
+        {
+            return GameObject.all.FindAll(go => go.transform.parent == null).ToArray();
+        }
     }
 
     public static class SceneManager

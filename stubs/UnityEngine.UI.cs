@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI: Graphic, Image and Button, with only what the game and the player call.
+// Stand-in for Unity's UI: Graphic, Image, Button and HorizontalLayoutGroup, with only what the game and the player call.
 using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -78,6 +78,22 @@ namespace UnityEngine.UI
             if (interactable && enabled)
             {
                 onClick.Invoke();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Lays its children side by side from its own origin, each as wide as its sizeDelta.
+    /// </summary>
+    public class HorizontalLayoutGroup : MonoBehaviour
+    {
+        void Update()
+        {
+            float x = 0;
+            foreach (RectTransform child in transform)
+            {
+                child.localPosition = new Vector3(x, child.localPosition.y, child.localPosition.z);
+                x += child.sizeDelta.x;
             }
         }
     }

@@ -25,8 +25,8 @@ namespace UnityEngine
         public static int frame { get; private set; }
 
         /// <summary>
-        /// One frame: a pending scene load, Start for new scripts, Update, the coroutines that are
-        /// due, then the destroys and the scene load asked for during the frame.
+        /// One frame: the scene load asked for before it, Start for new scripts, Update, the
+        /// coroutines that are due, then the destroys.
         /// </summary>
         public static void Frame()
         {
@@ -65,7 +65,6 @@ namespace UnityEngine
                 go?.DestroyNow();
             }
             doomed.Clear();
-            LoadPendingScene();
         }
 
         static List<MonoBehaviour> Running()
