@@ -212,10 +212,6 @@ public class TractorSceneController : MonoBehaviour
         if(GameMenager.instance.lastloadedscene != "Splash")
             GameObject.Find("TransitionScreenHolder/AnimationHolder").GetComponent<Animator>().Play("TransitionHide");
 
-        // The scene name is stored before the checks below, so lastloadedscene now holds this
-        // scene and the memory and puzzle checks compare against it, not against the previous
-        // scene.
-        GameMenager.instance.lastloadedscene = SceneManager.GetActiveScene().name;
         // Returns 0 when the key was never saved.
         lastIndex = PlayerPrefs.GetInt("panelIndex");
         loadNotPassedPanels();
@@ -557,7 +553,7 @@ public class TractorSceneController : MonoBehaviour
             btnHome.transform.position = Vector3.Lerp(pointStartHome.position, new Vector3(v.x, topy.position.y, v.z), moveTime * 1.2f);
 
         }
-        btnPlay.transform.position = new Vector3(v.x, topy.position.y, v.z);
+        btnHome.transform.position = new Vector3(v.x, topy.position.y, v.z);
 
     }
 

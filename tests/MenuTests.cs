@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -46,6 +47,20 @@ public class MenuTests
         Play.Do("tap BtnMemoryGame", "tap Grid4x3");
         Assert.False(game.miniGamesBtns.activeSelf);
         Assert.Equal((4, 3), (GameMenager.instance.numOfRowsForMemGame, GameMenager.instance.numOfCollsForMemGame));
+    }
+
+    [Theory]
+    [InlineData("MemmoryGame", true)]
+    [InlineData("PuzzleGame", false)]
+    public void BackFromAMiniGameTheTractorSceneReopensItsMenu(string miniGame, bool memoryMenu)
+    {
+        Play.ToTractorScene();
+        GameMenager.instance.lastloadedscene = miniGame;
+        SceneManager.LoadScene("TractorScene");
+        Play.Do("wait 0.02");
+        TractorSceneController game = Play.Find<TractorSceneController>("Canvas");
+        Assert.True(game.miniGames.activeSelf);
+        Assert.Equal(memoryMenu, game.memoryGames.activeSelf);
     }
 
     [Fact]

@@ -44,6 +44,15 @@ public class PlayTests
     }
 
     [Fact]
+    public void AfterAScrollTheHomeButtonStandsAtItsEndPointAndPlayIsNotMovedThere()
+    {
+        TractorSceneController game = Play.ToTractorScene();
+        Play.Do("tap PlayBtnOnPost", "wait 9");
+        Assert.Equal(new Vector3(game.pointStartHome.position.x, game.topy.position.y, 0), game.btnHome.transform.position);
+        Assert.Equal(game.pointStartPlay.position, game.btnPlay.transform.position);
+    }
+
+    [Fact]
     public void PassedPanelsAreLeftOutUntilResetAndHomeClearsAllButThePanelOnScreen()
     {
         TractorSceneController game = Play.ToTractorScene();
