@@ -22,7 +22,7 @@ namespace UnityEngine
         internal static List<GameObject> doomed = new List<GameObject>();
         internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static HashSet<KeyCode> keysPressed = new HashSet<KeyCode>();
-        public static int frame { get; private set; }
+        static int frame;
 
         /// <summary>
         /// One frame: the scene load asked for before it, Start for new scripts, Update, the
