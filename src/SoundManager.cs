@@ -70,7 +70,7 @@ public class SoundManager : MonoBehaviour {
 	}
 	public void PlaySound_completeDragAnimal()
 	{
-		if( gameplayMusic.clip != null)
+		if( completeDragAnimal.clip != null)
 		{
 			if (PlayerPrefs.GetInt ("SoundOn") == 1) 
 			{

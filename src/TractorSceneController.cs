@@ -360,7 +360,8 @@ public class TractorSceneController : MonoBehaviour
                 StartCoroutine("MovePanel");
                 // Saved before the scroll ends, so a panel left mid-way is resumed by
                 // InstantietePanel on the next launch.
-                PlayerPrefs.SetString("CurrentPanelName", nextPanel.GetComponent<PanelData>().name);
+                if (nextPanel != null)
+                    PlayerPrefs.SetString("CurrentPanelName", nextPanel.GetComponent<PanelData>().name);
             }
         }
     }

@@ -69,6 +69,13 @@ public class PlayTests
         Assert.Equal(new[] { "sheep", "duck", "hen" }, game.panels.Select(p => p.GetComponent<PanelData>().name));
         Play.Do("tap BtnResetLevels");
         Assert.Equal(game.panelsData.panels, game.panels);
+
+        // With every panel passed, play spawns none and scrolls on without an error.
+        PlayerPrefs.SetString("PassedPanels", string.Join(" ", game.panelsData.panels.Select(p => p.GetComponent<PanelData>().name)));
+        PlayerPrefs.Save();
+        game = Play.ToTractorScene(keepSaved: true);
+        Assert.DoesNotContain("Exception", Play.Said("tap PlayBtnOnPost", "wait 7"));
+        Assert.Equal(new[] { "HomePanel0" }, Play.Names(game.bgElementsHolder));
     }
 
     [Fact]
