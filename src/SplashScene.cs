@@ -65,7 +65,7 @@ public class SplashScene : MonoBehaviour
                 bgPlain.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(2100, 1440);
             }
             
-            Debug.Log("Postition x: ".ToString() + bgElementsHolder.transform.localPosition.x);
+            Debug.Log("Postition x: " + bgElementsHolder.transform.localPosition.x);
         }
         else if (Camera.main.aspect > 2f)
         {
@@ -80,7 +80,7 @@ public class SplashScene : MonoBehaviour
                 bgPlain.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(2340, 1440);
             }
             
-            Debug.Log("Postition x: ".ToString() + bgElementsHolder.transform.localPosition.x);
+            Debug.Log("Postition x: " + bgElementsHolder.transform.localPosition.x);
         }
         else
         {
@@ -96,7 +96,7 @@ public class SplashScene : MonoBehaviour
                 bgPlain.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(1920, 1440);
             }
 
-            Debug.Log("Postition x: ".ToString() + bgElementsHolder.transform.localPosition.x);
+            Debug.Log("Postition x: " + bgElementsHolder.transform.localPosition.x);
         }
 
         

@@ -78,13 +78,10 @@ public class Tractor : MonoBehaviour
             }
         }
         System.Random rd = new System.Random();
-        List<int> indexes;
-
-        List<int> l = new List<int>();
-        l.Add(0);
-        l.Add(1);
-        l.Add(2);
-        indexes = l;
+        List<int> indexes = new List<int>();
+        indexes.Add(0);
+        indexes.Add(1);
+        indexes.Add(2);
         int index = indexes[rd.Next(0, indexes.Count)];
         //first wagon (for sure there is the same sprite)
         GameObject obj = Instantiate(prefabOfAnimal,wagonsParent,false);

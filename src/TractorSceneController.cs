@@ -265,7 +265,7 @@ public class TractorSceneController : MonoBehaviour
             {
                 if (p.GetComponent<PanelData>().name == PlayerPrefs.GetString("CurrentPanelName"))
                 {
-                    clone = Instantiate(p, bgElementsHolder) as GameObject;
+                    clone = Instantiate(p, bgElementsHolder);
                     clone.name = p.GetComponent<PanelData>().name;
                     clone.transform.localPosition = new Vector3(clone.transform.localPosition.x, clone.transform.localPosition.y, 0);
                     clone.transform.localScale = Vector3.one;
@@ -289,7 +289,7 @@ public class TractorSceneController : MonoBehaviour
                         nextIndex = Random.Range(0, panels.Count);
                     }
                 }
-                clone = Instantiate(panels[nextIndex], bgElementsHolder) as GameObject;
+                clone = Instantiate(panels[nextIndex], bgElementsHolder);
                 clone.name = clone.GetComponent<PanelData>().name;
                 clone.transform.localPosition = new Vector3(clone.transform.localPosition.x, clone.transform.localPosition.y, 0);
                 clone.transform.localScale = Vector3.one;
@@ -381,7 +381,6 @@ public class TractorSceneController : MonoBehaviour
 
         RectTransform rectT = bgElementsHolder.GetComponent<RectTransform>();
         RectTransform rectP = bgPlainsHolder.GetComponent<RectTransform>();
-        float moveTime = 0.0f;
 
         Vector3 destination = new Vector3(rectT.localPosition.x - move_value, rectT.localPosition.y, 0);
         Vector3 destination2 = new Vector3(rectP.localPosition.x - move_value, rectP.localPosition.y, 0);
@@ -522,16 +521,14 @@ public class TractorSceneController : MonoBehaviour
         // Starting at 0.2 with a 1.2 factor, t reaches 1 after about 0.63 seconds. The last 0.7
         // seconds just hold the button at the end point.
         float moveTime = 0.2f;
-        Vector3 startPos = btnPlay.transform.position;
         Vector3 v = new Vector3(0, 0, 0);
         while (moveTime < 1.5f)
         {
             moveTime += Time.deltaTime;
             yield return new WaitForEndOfFrame();
-            v = pointStartHome.position;
             v = pointStartPlay.position;
-            // The start is read fresh each frame instead of from the cached startPos, so the Lerp
-            // runs from pointStartPlay up to topy height.
+            // The start is read fresh each frame from pointStartPlay, so the Lerp runs from there up
+            // to topy height.
             btnPlay.transform.position = Vector3.Lerp(pointStartPlay.position, new Vector3(v.x, topy.position.y, v.z), moveTime * 1.2f);
 
         }
@@ -544,7 +541,6 @@ public class TractorSceneController : MonoBehaviour
         Debug.Log("Show btns");
 
         float moveTime = 0.2f;
-        Vector3 startPos = btnHome.transform.position;
         Vector3 v = new Vector3(0, 0, 0);
         while (moveTime < 1.5f)
         {
@@ -566,7 +562,6 @@ public class TractorSceneController : MonoBehaviour
     IEnumerator hideBtnsPlayClicked()
     {
         float moveTime = 0.2f;
-        Vector3 startPos = btnHome.transform.position;
         Vector3 v = new Vector3(0, 0, 0);
         while (moveTime < 1.5f)
         {
@@ -722,7 +717,6 @@ public class TractorSceneController : MonoBehaviour
     IEnumerator showSettingsBtns()
     {
         float movetime = 0.0f;
-        Vector3 v = pointRightSettingsBtns.position;
         while (movetime < 0.5f)
         {
             movetime += Time.deltaTime;
@@ -742,7 +736,6 @@ public class TractorSceneController : MonoBehaviour
     IEnumerator HideSettingsBtns()
     {
         float movetime = 0.0f;
-        Vector3 v = pointRightSettingsBtns.position;
         while (movetime < 0.5f)
         {
             movetime += Time.deltaTime;
