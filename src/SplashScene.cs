@@ -55,14 +55,14 @@ public class SplashScene : MonoBehaviour
             Debug.Log("19:9");
             sizeOfPanel = new Vector2(2100, 1440);
 
-            bgElementsHolder.GetComponent<RectTransform>().sizeDelta = new Vector2(2100, 1440);
-            bgPlainsHolder.GetComponent<RectTransform>().sizeDelta = new Vector2(2100, 1440);
+            bgElementsHolder.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
+            bgPlainsHolder.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             // Only the first child of the elements holder is resized, while every child of the
             // plains holder is.
             bgElementsHolder.transform.GetChild(0).gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             foreach (Transform bgPlain in bgPlainsHolder.transform)
             {
-                bgPlain.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(2100, 1440);
+                bgPlain.gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             }
             
             Debug.Log("Postition x: " + bgElementsHolder.transform.localPosition.x);
@@ -72,12 +72,12 @@ public class SplashScene : MonoBehaviour
             Debug.Log("VECE OD 19:9");
             sizeOfPanel = new Vector2(2340, 1440);
 
-            bgElementsHolder.GetComponent<RectTransform>().sizeDelta = new Vector2(2340, 1440);
-            bgPlainsHolder.GetComponent<RectTransform>().sizeDelta = new Vector2(2340, 1440);
+            bgElementsHolder.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
+            bgPlainsHolder.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             bgElementsHolder.transform.GetChild(0).gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             foreach (Transform bgPlain in bgPlainsHolder.transform)
             {
-                bgPlain.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(2340, 1440);
+                bgPlain.gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             }
             
             Debug.Log("Postition x: " + bgElementsHolder.transform.localPosition.x);
@@ -93,7 +93,7 @@ public class SplashScene : MonoBehaviour
             bgElementsHolder.transform.GetChild(0).gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             foreach (Transform bgPlain in bgPlainsHolder.transform)
             {
-                bgPlain.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(1920, 1440);
+                bgPlain.gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             }
 
             Debug.Log("Postition x: " + bgElementsHolder.transform.localPosition.x);

@@ -148,8 +148,8 @@ public class TractorSceneController : MonoBehaviour
             Debug.Log(Camera.main.aspect);
             move_value = 2340.0f;
             sizeOfPanel = new Vector2(2340,1440);
-            bgElementsHolder.GetComponent<RectTransform>().sizeDelta = new Vector2(2340, 1440);
-            bgPlainsHolder.GetComponent<RectTransform>().sizeDelta = new Vector2(2340, 1440);
+            bgElementsHolder.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
+            bgPlainsHolder.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             // Only the first background child is resized here; panels spawned later get
             // sizeOfPanel in InstantietePanel.
             bgElementsHolder.transform.GetChild(0).gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
@@ -157,7 +157,7 @@ public class TractorSceneController : MonoBehaviour
 
             foreach (Transform child in bgPlainsHolder.transform)
             {
-                child.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(2340, 1440);
+                child.gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             }
             Debug.Log("Postition x: " + bgElementsHolder.transform.localPosition.x);
         }
@@ -166,12 +166,12 @@ public class TractorSceneController : MonoBehaviour
             Debug.Log("19:9");
             move_value = 2100.0f;
             sizeOfPanel = new Vector2(2100, 1440);
-            bgElementsHolder.GetComponent<RectTransform>().sizeDelta = new Vector2(2100, 1440);
-            bgPlainsHolder.GetComponent<RectTransform>().sizeDelta = new Vector2(2100, 1440);
+            bgElementsHolder.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
+            bgPlainsHolder.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             bgElementsHolder.transform.GetChild(0).gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             foreach (Transform child in bgPlainsHolder.transform)
             {
-                child.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(2100, 1440);
+                child.gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             }
             Debug.Log("Postition x: " + bgElementsHolder.transform.localPosition.x);
         }
@@ -180,14 +180,14 @@ public class TractorSceneController : MonoBehaviour
             Debug.Log( Camera.main.aspect);
             move_value = 2340.0f;
             sizeOfPanel = new Vector2(2340, 1440);
-            bgElementsHolder.GetComponent<RectTransform>().sizeDelta = new Vector2(2340, 1440);
-            bgPlainsHolder.GetComponent<RectTransform>().sizeDelta = new Vector2(2340, 1440);
+            bgElementsHolder.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
+            bgPlainsHolder.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             bgElementsHolder.transform.GetChild(0).gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             fenceOnStartScreen.transform.localScale = new Vector3(1.11f, 1.05f, 1);
 
             foreach (Transform child in bgPlainsHolder.transform)
             {
-                child.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(2340, 1440);
+                child.gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             }
             Debug.Log("Postition x: " + bgElementsHolder.transform.localPosition.x);
         }
@@ -203,7 +203,7 @@ public class TractorSceneController : MonoBehaviour
 
             foreach (Transform child in bgPlainsHolder.transform)
             {
-                child.gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(1920, 1440);
+                child.gameObject.GetComponent<RectTransform>().sizeDelta = sizeOfPanel;
             }
             Debug.Log("Postition x: " + bgElementsHolder.transform.localPosition.x);
         }
