@@ -26,7 +26,7 @@ public class Animals : ScriptableObject
         return free[Random.Range(0, free.Count)];
     }
 
-    public Animal retAnimalWitHName(string name)
+    public Animal retAnimalWithName(string name)
     {
         foreach (Animal a in animals)
         {

@@ -355,7 +355,7 @@ public class TractorSceneController : MonoBehaviour
                     animalName += animalsInVagons[0].name + " ";
                     animalsInVagons.Add(animals.retRandomAnimal(nextPanel.GetComponent<PanelData>().name, animalName));
                     animalName += animalsInVagons[1].name + " ";
-                    animalsInVagons.Add(animals.retAnimalWitHName(nextPanel.GetComponent<PanelData>().name));
+                    animalsInVagons.Add(animals.retAnimalWithName(nextPanel.GetComponent<PanelData>().name));
                 }
                 StartCoroutine("MovePanel");
                 // Saved before the scroll ends, so a panel left mid-way is resumed by
@@ -411,12 +411,12 @@ public class TractorSceneController : MonoBehaviour
     void UpdateTargetXPositions()
     {
 
-        float f1 = 0;
+        float firstChildWidth = 0;
         if (bgElementsHolder.childCount != 0)
         {
-            f1 = bgElementsHolder.GetChild(0).GetComponent<RectTransform>().rect.width;
+            firstChildWidth = bgElementsHolder.GetChild(0).GetComponent<RectTransform>().rect.width;
         }
-        bgTargetX = bgTargetX - f1;
+        bgTargetX = bgTargetX - firstChildWidth;
     }
 
     /// <summary>
@@ -501,13 +501,13 @@ public class TractorSceneController : MonoBehaviour
 
     private void clearAnimalsList()
     {
-        foreach(Transform f in animalsHolders)
+        foreach(Transform holder in animalsHolders)
         {
-            foreach(Transform j in f)
+            foreach(Transform child in holder)
             {
                 // Destroy is deferred to the end of the frame, so editing the child list while
                 // looping over it does not break the loop.
-                Destroy(j.gameObject);
+                Destroy(child.gameObject);
             }
         }
         animalsInVagons.Clear();

@@ -19,7 +19,7 @@ public class AnimalsTests
             // "bull" holds "bu", but only whole names in the list count as used.
             Assert.Equal("bull", animals.retRandomAnimal("cow", "pig sheep bu ").name);
         }
-        Assert.Same(animals.animals[2], animals.retAnimalWitHName("sheep"));
-        Assert.Null(animals.retAnimalWitHName("horse"));
+        Assert.Same(animals.animals[2], animals.retAnimalWithName("sheep"));
+        Assert.Null(animals.retAnimalWithName("horse"));
     }
 }

@@ -100,9 +100,9 @@ public class PlayTests
     {
         Play.ToTractorScene();
         Tractor tractor = Play.Find<Tractor>("Tractor");
-        tractor.initNewAnimals(tractor.animals.retAnimalWitHName("hen"));
+        tractor.initNewAnimals(tractor.animals.retAnimalWithName("hen"));
         Play.Do("wait 0.02");
-        tractor.initNewAnimals(tractor.animals.retAnimalWitHName("cow"));
+        tractor.initNewAnimals(tractor.animals.retAnimalWithName("cow"));
         Play.Do("wait 0.02");
 
         Transform[] pictures = tractor.wagonsParent.Cast<Transform>().Where(t => t.gameObject.tag != "wagon").ToArray();
